@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -144,6 +145,12 @@ public class Scene
                 Console.WriteLine(said);
             }
             Console.WriteLine(scene.Screen() + "\n");
+            // Real time passes while a routine waits, such as the pause before the game quits.
+            while (MonoBehaviour.Waiting > 0)
+            {
+                Thread.Sleep(1000);
+                MonoBehaviour.Pass(1f);
+            }
         }
     }
 }

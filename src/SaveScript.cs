@@ -42,13 +42,13 @@ public class SaveScript : MonoBehaviour
 
         }
 
+        // Quits once the pause is over, so the record line shows before the game closes.
         StartCoroutine(PauseGame());
-
-        Application.Quit();
 
     }
     IEnumerator PauseGame()
     {
         yield return new WaitForSecondsRealtime(15f);
+        Application.Quit();
     }
 }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -66,10 +67,39 @@ namespace UnityEngine
     /// </summary>
     public class MonoBehaviour : Behaviour
     {
-        /// <summary>Runs the routine up to its first yield; nothing resumes it.</summary>
+        // Routines that wait, each with the seconds left before it resumes.
+        static readonly Dictionary<IEnumerator, float> waiting = new Dictionary<IEnumerator, float>();
+
+        /// <summary>How many started routines wait to resume.</summary>
+        public static int Waiting => waiting.Count;
+
+        /// <summary>Runs the routine up to its first yield; Pass resumes it.</summary>
         public void StartCoroutine(IEnumerator routine)
         {
-            routine.MoveNext();
+            Resume(routine);
+        }
+
+        /// <summary>The host's part: lets the seconds pass and resumes each routine whose wait is over.</summary>
+        public static void Pass(float seconds)
+        {
+            foreach (IEnumerator routine in waiting.Keys.ToList())
+            {
+                waiting[routine] -= seconds;
+                if (waiting[routine] <= 0f)
+                {
+                    waiting.Remove(routine);
+                    Resume(routine);
+                }
+            }
+        }
+
+        // Runs the routine to its next yield and, unless it has ended, keeps it for what it yielded.
+        static void Resume(IEnumerator routine)
+        {
+            if (routine.MoveNext())
+            {
+                waiting[routine] = routine.Current is WaitForSecondsRealtime wait ? wait.seconds : 0f;
+            }
         }
     }
 
@@ -102,7 +132,10 @@ namespace UnityEngine
     {
         public WaitForSecondsRealtime(float time)
         {
+            seconds = time;
         }
+
+        public float seconds { get; }
     }
 
     /// <summary>
@@ -122,7 +155,7 @@ namespace UnityEngine
     /// </summary>
     public static class Application
     {
-        /// <summary>Raised by Quit; the host stops after the current click. The process goes on.</summary>
+        /// <summary>Raised by Quit; the host stops once it returns. The process goes on.</summary>
         public static event Action quitting;
 
         public static void Quit()

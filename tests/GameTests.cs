@@ -118,6 +118,9 @@ public class GameTests
         Assert.Equal(score, PlayerPrefs.GetInt("HighScore"));
         Assert.Equal(holder, PlayerPrefs.GetString("HighUser", " "));
         Assert.Equal("Highest Score: " + score + " by " + holder, Text(scene, "HighestScore"));
+        // The game stays open for its pause, then quits.
+        Assert.False(scene.Quit);
+        MonoBehaviour.Pass(15f);
         Assert.True(scene.Quit);
     }
 
