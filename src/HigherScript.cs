@@ -135,7 +135,7 @@ public class HigherScript : MonoBehaviour
 
         // Integer division: levels 1-2 add 0, levels 3-5 add 1, level 6 adds 2 to every score and
         // health change.
-        int tempheath = level / 3;
+        int levelBonus = level / 3;
 
         // A tie with lastRoll matches neither branch, so score, health and the streak stay
         // unchanged.
@@ -150,8 +150,8 @@ public class HigherScript : MonoBehaviour
             consecutiveguesses++;
             // Example: third right guess at level 3 gives (3 + 1) * 5 = 20 points and (3 + 1) *
             // 0.25 = 1 health.
-            score += (consecutiveguesses + tempheath ) * 5;
-            health += (consecutiveguesses + tempheath) * 0.25f; 
+            score += (consecutiveguesses + levelBonus ) * 5;
+            health += (consecutiveguesses + levelBonus) * 0.25f; 
         }
 
         else if (thisRoll < lastRoll)
@@ -163,8 +163,8 @@ public class HigherScript : MonoBehaviour
             // Wrong streaks count down, so each further miss costs more; at level 1 a second miss
             // gives -2 * 5 = -10 points and -0.5 health.
             consecutiveguesses--;
-            score += (consecutiveguesses + tempheath) * 5;
-            health += (consecutiveguesses + tempheath) * 0.25f; 
+            score += (consecutiveguesses + levelBonus) * 5;
+            health += (consecutiveguesses + levelBonus) * 0.25f; 
            
         }
 

@@ -134,7 +134,7 @@ public class LowerScript : MonoBehaviour
 
         
         // Level bonus by integer division: 0 for levels 1-2, 1 for levels 3-5, 2 for level 6.
-        int tempheath = level / 3;
+        int levelBonus = level / 3;
 
         // A lower total is a correct guess here; an equal total changes nothing.
         if (thisRoll < lastRoll)
@@ -145,8 +145,8 @@ public class LowerScript : MonoBehaviour
                 consecutiveguesses = 0;
             }
             consecutiveguesses++;
-            score += (consecutiveguesses + tempheath) * 5;
-            health += (consecutiveguesses + tempheath) * 0.25f;
+            score += (consecutiveguesses + levelBonus) * 5;
+            health += (consecutiveguesses + levelBonus) * 0.25f;
 
            
         }
@@ -161,8 +161,8 @@ public class LowerScript : MonoBehaviour
             // The streak goes more negative per miss; example at level 1: first miss -5 points,
             // -0.25 health; second -10 points, -0.5 health.
             consecutiveguesses--;
-            score += (consecutiveguesses + tempheath) * 5;
-            health += (consecutiveguesses + tempheath) * 0.25f;
+            score += (consecutiveguesses + levelBonus) * 5;
+            health += (consecutiveguesses + levelBonus) * 0.25f;
         }
 
         // Stored so the next guess of either kind compares against this total.
