@@ -76,9 +76,9 @@ public class HigherScript : MonoBehaviour
         
         // The integer overload excludes the upper bound, so each roll is 1 to 6 and thisRoll is 2
         // to 12.
-        float Roll1 = UnityEngine.Random.Range(1, 7);
-        float Roll2 = UnityEngine.Random.Range(1, 7);
-        thisRoll = (int)Roll1 + (int)Roll2;
+        int Roll1 = UnityEngine.Random.Range(1, 7);
+        int Roll2 = UnityEngine.Random.Range(1, 7);
+        thisRoll = Roll1 + Roll2;
 
         // Exactly one face object per die is shown, since all twelve were hidden above.
         if (Roll1 < 2)

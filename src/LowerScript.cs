@@ -76,9 +76,9 @@ public class LowerScript : MonoBehaviour
         lastRoll =  PlayerPrefs.GetInt("LastRoll");
         
         // Random.Range with ints excludes 7, giving 1 to 6 per die and a total of 2 to 12.
-        float Roll1 = UnityEngine.Random.Range(1, 7);
-        float Roll2 = UnityEngine.Random.Range(1, 7);
-        thisRoll = (int)Roll1 + (int)Roll2;
+        int Roll1 = UnityEngine.Random.Range(1, 7);
+        int Roll2 = UnityEngine.Random.Range(1, 7);
+        thisRoll = Roll1 + Roll2;
 
         if (Roll1 < 2)
         {
