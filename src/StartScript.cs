@@ -72,12 +72,12 @@ public class StartScript : MonoBehaviour
         // A single space marks "no recorded holder"; the " by" suffix is added only when a name is
         // stored.
         highUser = PlayerPrefs.GetString("HighUser", " ");
-        string temp1 = " ";
+        string highUserSuffix = " ";
         if(highUser != " ")
         {
-            temp1 = " by " + highUser;
+            highUserSuffix = " by " + highUser;
         }
-        HighestScore.text = "Highest Score: " + highscore.ToString() + temp1;
+        HighestScore.text = "Highest Score: " + highscore.ToString() + highUserSuffix;
     }
 
     public void ClickStart()
