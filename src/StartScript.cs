@@ -87,9 +87,7 @@ public class StartScript : MonoBehaviour
 
         // Personal high scores are keyed per name, e.g. "AnnaHighScore"; an empty name gives just
         // "HighScore", the global key.
-        string temp = UserName + "HighScore";
-
-        playerHighScore = PlayerPrefs.GetInt(temp, 0);
+        playerHighScore = PlayerPrefs.GetInt(UserName + "HighScore", 0);
 
         // Shows the 1 and 1 faces, matching the starting total of 2 in lastRoll.
         Die1.SetActive(true);
